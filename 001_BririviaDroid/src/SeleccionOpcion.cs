@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.OS;
+using Android.Widget;
+using Android.Views;
+using Android.Content;
+using Android.Net;
+using Bririvia.Droid;
+
+namespace Bririvia.Droid
+{
+    [Activity(Label = "Estado de Vuelos", Theme = "@android:style/Theme.Holo.Light", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
+    public class SeleccionOpcion : Activity
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            SetContentView(Resource.Layout.seleccionar_opcion);
+            Button btnbuscarPorNumero = FindViewById<Button>(Resource.Id.btnbuscarPorNumero);
+            btnbuscarPorNumero.Click += delegate
+           {
+               var actividadBuscarNumeroVuelo = new Intent(this, typeof(ActividadBuscarNumeroVuelo));
+               StartActivity(actividadBuscarNumeroVuelo);
+           };
+            Button btnbuscarPorRutas = FindViewById<Button>(Resource.Id.btnbuscarPorRutas);
+            btnbuscarPorRutas.Click += delegate
+           {
+               var actividadBuscarRutas = new Intent(this, typeof(ActividadBuscarRutas));
+               StartActivity(actividadBuscarRutas);
+           };
+
+
+        }
+
+       
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            Constantes constantes = new Constantes();
+            List<String> menus = new List<String>();
+            menus=constantes.obtenerMenu();
+            menus.Remove("Estado de Vuelos");
+            menu.Add(0, 0, 0, menus[0]).SetIcon(Android.Resource.Drawable.IcMenuManage);
+            menu.Add(0, 1, 1, menus[1]).SetIcon(Resource.Drawable.ic_cerrar);
+            menu.Add(0, 2, 2, menus[2]).SetIcon(Android.Resource.Drawable.IcMenuCompass);
+            menu.Add(0, 3, 3, menus[3]).SetIcon(Android.Resource.Drawable.IcMenuAgenda);
+            menu.Add(0, 4, 4, menus[4]).SetIcon(Android.Resource.Drawable.IcMenuMapmode);
+            menu.Add(0, 5, 5, menus[5]).SetIcon(Android.Resource.Drawable.IcMenuShare);
+            return true;
+
+
+        }
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            var menuId = item.ItemId;
+            switch (menuId)
+            {
+                case 0:
+                    {
+                        var estadoVuelos = new Intent(this, typeof(MainActivity));
+                        StartActivity(estadoVuelos);
+                        break;
+                    }
+                case 1:
+                    {
+                        var uri = Android.Net.Uri.Parse("https://www.airline.example");
+                        var intent = new Intent(Intent.ActionView, uri);
+                        StartActivity(intent);
+                        break;
+                    }
+                case 2:
+                    {
+                        var uri = Android.Net.Uri.Parse("https://www.airline.example");
+                        var intent = new Intent(Intent.ActionView, uri);
+                        StartActivity(intent);
+                        break;
+                    }
+                case 3:
+                    {
+                        var actividadSeleccionarRutas = new Intent(this, typeof(ActividadSeleccionarRutas));
+                        StartActivity(actividadSeleccionarRutas);
+                        break;
+                    }
+                case 4:
+                    {
+                        var uri = Android.Net.Uri.Parse("http://servicioalcliente.airline.example/seguimientocaso/");
+                        var intent = new Intent(Intent.ActionView, uri);
+                        StartActivity(intent);
+                        break;
+                    }
+                case 5:
+                    {
+                        var uri = Android.Net.Uri.Parse("http://www.millas.example/millas/home.seam");
+                        var intent = new Intent(Intent.ActionView, uri);
+                        StartActivity(intent);
+                        break;
+                    }
+            }
+            return true;
+        }
+    }
+}
