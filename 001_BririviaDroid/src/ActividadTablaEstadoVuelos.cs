@@ -102,7 +102,7 @@ namespace Bririvia.Droid
            
         public List<ObjetoEstado> cargarTabla(Bririvia.Droid.WSEstadoVuelos.ObjetoRespuestaVuelos respuesta, DateTime fecha)
         {
-            Bririvia.Droid.FuncionesVarias cambioEstados = new Bririvia.Droid.FuncionesVarias();
+            Bririvia.FuncionesVarias cambioEstados = new Bririvia.FuncionesVarias();
             List<ObjetoEstado> listaVuelos = new List<ObjetoEstado>();
             if (respuesta.vuelos != null && respuesta.vuelos.Count() > 0)
             {

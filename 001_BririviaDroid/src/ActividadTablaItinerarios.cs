@@ -12,7 +12,6 @@ using Bririvia.Droid.WSListaItinerarios;
 
 using Bririvia.Droid.WSSQL;
 
-using Android.Support.V4.App;
 using Android.Support.V7.Widget;
 using Android.Support.V7.App;
 

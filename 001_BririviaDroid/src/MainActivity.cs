@@ -6,10 +6,7 @@ using Android.Content.PM;
 using Android.Graphics;
 using Android.Net;
 using Android.OS;
-using Android.Runtime;
-using Android.Util;
 using Android.Views;
-using Android.Views.InputMethods;
 using Android.Widget;
 using System.Xml.Serialization;
 using Bririvia;
@@ -20,7 +17,7 @@ namespace Bririvia.Droid
     /// Orientation changes do not recreate the activity, so OnCreate, and the connection dialog
     /// with it, runs once per launch.
     /// </summary>
-    [Activity(Label = "Bririvia", ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(Label = "Bririvia", MainLauncher = true, ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, ScreenOrientation = ScreenOrientation.Portrait)]
     public class MainActivity : Activity
     {
         protected override void OnCreate(Bundle bundle)

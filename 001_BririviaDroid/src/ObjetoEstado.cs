@@ -1,4 +1,3 @@
-using Android.Runtime;
 using System;
 using Android.OS;
 

@@ -12,11 +12,10 @@ using Android.Widget;
 using Android.Views;
 
 using Android.Support.V7.Widget;
-using Java.Util;
 
 
 using Bririvia.Droid.WSListaItinerarios;
-using Bririvia.Droid.WSObtenerCiudad;
+using Bririvia.Logica;
 
 namespace Bririvia.Droid
 {
