@@ -11,14 +11,16 @@ namespace Bririvia.Tests
     // One test a job, through the device, as a user would.
     public class TrabajosTests
     {
-        internal static Device Lanzar(Type actividad, string extra = null, string valor = null)
+        internal static Device Lanzar(Type actividad, params string[] extras)
         {
             var device = new Device();
             var intent = new Intent(device, actividad);
-            if (extra != null) intent.PutExtra(extra, valor);
+            for (int i = 0; i < extras.Length; i += 2) intent.PutExtra(extras[i], extras[i + 1]);
             device.StartActivity(intent);
             return device;
         }
+
+        static string Hoy => "Hoy " + DateTime.Now.ToString("dd-MMM-yyyy");
 
         [Fact]
         public void LaunchShowsTheMainScreenAndTheConnectionDialogOnlyWhenAsked()
@@ -44,6 +46,87 @@ namespace Bririvia.Tests
                 "http://servicioalcliente.aerolinea.example/seguimientocaso/", "http://www.millas.example/eqmillasw/home.seam",
                 "http://www.dutyfree.example/" }, device.Browser);
             Assert.IsType<MainActivity>(device.Top);
+        }
+    
+        [Fact]
+        public void FlightStatusOptionsOpenBothSearches()
+        {
+            Device device = Lanzar(typeof(MainActivity));
+            device.Tap("ImageButton5");
+            Assert.IsType<SeleccionOpcion>(device.Top);
+            device.Tap("btnbuscarPorNumero");
+            Assert.IsType<ActividadBuscarNumeroVuelo>(device.Top);
+
+            device = Lanzar(typeof(SeleccionOpcion));
+            device.Tap("btnbuscarPorRutas");
+            Assert.IsType<ActividadBuscarRutas>(device.Top);
+        }
+
+        [Fact]
+        public void FlightStatusByNumberListsThatFlightOnTheChosenDay()
+        {
+            Device device = Lanzar(typeof(ActividadBuscarNumeroVuelo));
+            Assert.Contains("cmbFechaNumero: [" + Hoy + "] | Ayer " + DateTime.Now.AddDays(-1).ToString("dd-MMM-yyyy")
+                + " | Mañana " + DateTime.Now.AddDays(1).ToString("dd-MMM-yyyy"), device.Screen());
+            device.Type("txtNumeroVuelo", "401");
+            device.Pick("cmbFechaNumero", 2);
+            device.Tap("btnBuscarVuelo");
+            Assert.Contains("  - numeroVuelo: \"401\"  origen: \"UIO\"  destino: \"GYE\"  estado: \"A tiempo\"  horaSalidaEstimada: \"08:00:00\"  horaLlegadaEstimada: \"08:50:00\"  horaSalidaReal: \"\"  horaLlegadaReal: \"\"  fecha: \""
+                + DateTime.Now.AddDays(1).ToString("dd-MMM-yyyy") + "\"", device.Screen());
+            Assert.Equal(1, device.Screen().Split("numeroVuelo").Length - 1);
+        }
+
+        [Theory]
+        [InlineData("999")]
+        [InlineData("")]
+        public void FlightStatusByUnknownOrEmptyNumberSaysNoFlights(string numero)
+        {
+            Device device = Lanzar(typeof(ActividadBuscarNumeroVuelo));
+            device.Type("txtNumeroVuelo", numero);
+            device.Tap("btnBuscarVuelo");
+            Assert.Contains("- mensaje: \"No se encontró vuelos para este día.\"", device.Screen());
+        }
+
+        [Fact]
+        public void FlightStatusByRouteListsTheRoutesFlightsOfThatDay()
+        {
+            Device device = Lanzar(typeof(ActividadBuscarRutas));
+            Assert.Contains("cmbOrigen: [Quito (UIO, EC)] | Guayaquil (GYE, EC) | Cuenca (CUE, EC)", device.Screen());
+            Assert.Contains("cmbDestino: [Guayaquil (GYE, EC)] | Cuenca (CUE, EC)", device.Screen());
+            device.Pick("cmbOrigen", 1);
+            Assert.Contains("cmbDestino: [Quito (UIO, EC)] | Cuenca (CUE, EC)", device.Screen());
+            device.Pick("cmbOrigen", 0);
+            device.Tap("btnBuscarVuelo");
+            string pantalla = device.Screen();
+            Assert.Contains("numeroVuelo: \"401\"  origen: \"UIO\"  destino: \"GYE\"  estado: \"A tiempo\"  horaSalidaEstimada: \"08:00:00\"  horaLlegadaEstimada: \"08:50:00\"  horaSalidaReal: \"08:12:00\"  horaLlegadaReal: \"08:55:00\"", pantalla);
+            Assert.Contains("numeroVuelo: \"403\"", pantalla);
+            Assert.Contains("numeroVuelo: \"405\"", pantalla);
+            Assert.Equal(3, pantalla.Split("numeroVuelo").Length - 1);
+        }
+
+        [Fact]
+        public void FlightStatusMenusOpenHomeItinerariesAndAddresses()
+        {
+            var pantallas = new Func<Device>[]
+            {
+                () => Lanzar(typeof(SeleccionOpcion)),
+                () => Lanzar(typeof(ActividadBuscarNumeroVuelo)),
+                () => Lanzar(typeof(ActividadBuscarRutas)),
+                () => Lanzar(typeof(ActividadTablaEstadoVuelos), "tipoBusqueda", "NumeroVuelo", "numeroVuelo", "401", "fechaBusquda", Hoy),
+            };
+            foreach (Func<Device> pantalla in pantallas)
+            {
+                Device device = pantalla();
+                Assert.Contains("menu: 0 Inicio | 1 Sitio Web | 2 Web Check-In | 3 Consulta de Itienraios | 4 Servicio Al Cliente | 5 Bririvia Millas", device.Screen());
+                foreach (int item in new[] { 1, 2, 4, 5 }) device.Menu(item);
+                Assert.Equal(new[] { "https://www.airline.example", "https://www.airline.example",
+                    "http://servicioalcliente.airline.example/seguimientocaso/", "http://www.millas.example/millas/home.seam" }, device.Browser);
+                device.Menu(0);
+                Assert.IsType<MainActivity>(device.Top);
+                device = pantalla();
+                device.Menu(3);
+                Assert.IsType<ActividadSeleccionarRutas>(device.Top);
+            }
         }
     }
 }
