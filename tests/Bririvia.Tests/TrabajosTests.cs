@@ -128,5 +128,92 @@ namespace Bririvia.Tests
                 Assert.IsType<ActividadSeleccionarRutas>(device.Top);
             }
         }
+
+        [Fact]
+        public void ItinerarySearchListsCitiesAndOpensTheWeekOfTheChosenRoute()
+        {
+            Device device = Lanzar(typeof(MainActivity));
+            device.Tap("ImageButton3");
+            Assert.IsType<ActividadSeleccionarRutas>(device.Top);
+            Assert.Contains("ddlOrigen: [Quito (UIO, EC)] | Guayaquil (GYE, EC) | Miami (MIA, US) | Bogota (BOG, CO)", device.Screen());
+            Assert.Contains("ddlDestino: [Guayaquil (GYE, EC)] | Miami (MIA, US) | Bogota (BOG, CO)", device.Screen());
+            device.Pick("ddlOrigen", 1);
+            Assert.Contains("ddlDestino: [Quito (UIO, EC)] | Miami (MIA, US) | Bogota (BOG, CO)", device.Screen());
+            device.Pick("ddlDestino", 1);
+            device.Tap("btnConsInt");
+            Assert.IsType<VistaItienerarios>(device.Top);
+            Assert.Contains("txtRuta: \"Ruta: Guayaquil (GYE, EC) - Miami (MIA, US)\"", device.Screen());
+        }
+
+        [Fact]
+        public void ItinerariesOfTheWeekShowTheFirstDayWithFlightsThenEachDayTapped()
+        {
+            Device device = Lanzar(typeof(VistaItienerarios), "ciudadOrigen", "Quito (UIO, EC)", "ciudadDestino", "Guayaquil (GYE, EC)");
+            string pantalla = device.Screen();
+            Assert.Contains("txtRuta: \"Ruta: Quito (UIO, EC) - Guayaquil (GYE, EC)\"", pantalla);
+            Assert.Contains("btnLunes: \"Lun\"\n", pantalla.Replace("\r", ""));
+            Assert.Contains("btnMartes: \"Mar\" {boton_round_select}", pantalla);
+            Assert.Contains("- layoutMargenPrincipal  numeroVuelo: \"401\"  conexion: \"Sin Escalas\"  horaSalida: \"07:00:00\"  horaLlegada: \"07:50\"", pantalla);
+            Assert.Contains("numeroVuelo: \"403\"", pantalla);
+            device.Tap("btnLunes");
+            Assert.Contains("- mensaje: \"No se encontro vuelos para este dia\"", device.Screen());
+            device.Tap("btnJueves");
+            Assert.Contains("btnJueves: \"Jue\" {boton_round_select}", device.Screen());
+            Assert.Contains("numeroVuelo: \"401\"", device.Screen());
+            Assert.DoesNotContain("numeroVuelo: \"403\"", device.Screen());
+
+            device = Lanzar(typeof(VistaItienerarios), "ciudadOrigen", "Quito (UIO, EC)", "ciudadDestino", "Bogota (BOG, CO)");
+            Assert.Contains("- mensaje: \"No se encontro vuelos para este dia\"", device.Screen());
+        }
+
+        [Fact]
+        public void ItineraryDetailListsEachLegWithCitiesAndDuration()
+        {
+            Device device = Lanzar(typeof(VistaItienerarios), "ciudadOrigen", "Quito (UIO, EC)", "ciudadDestino", "Miami (MIA, US)");
+            Assert.Contains("numeroVuelo: \"411\"  conexion: \"1 parada\"  horaSalida: \"20:00:00\"  horaLlegada: \"02:45\"", device.Screen());
+            device.Tap("layoutMargenPrincipal");
+            Assert.IsType<ActividadVistaDetalleItinerarios>(device.Top);
+            Assert.Contains("- numeroVuelo: \"411\"  horaSalida: \"20:00\"  horaLlegada: \"21:00\"  duracion: \"01:00\"  ruta: \"Quito (UIO) - Guayaquil (GYE)\"\n"
+                + "    - numeroVuelo: \"421\"  horaSalida: \"22:30 +1 día\"  horaLlegada: \"02:45\"  duracion: \"04:15 +1 día\"  ruta: \"Guayaquil (GYE) - Miami (MIA)\"", device.Screen().Replace("\r", ""));
+
+            device = Lanzar(typeof(VistaItienerarios), "ciudadOrigen", "Quito (UIO, EC)", "ciudadDestino", "Miami (MIA, US)");
+            device.Tap("btnDomingo");
+            Assert.Contains("conexion: \"2 paradas\"", device.Screen());
+            device.Tap("layoutMargenPrincipal");
+            Assert.Contains("ruta: \"Bogota (BOG) - Miami (MIA)\"", device.Screen());
+            Assert.Equal(3, device.Screen().Split("ruta:").Length - 1);
+        }
+
+        [Fact]
+        public void ItineraryMenusOpenHomeFlightStatusAndAddresses()
+        {
+            var pantallas = new Func<Device>[]
+            {
+                () => Lanzar(typeof(ActividadSeleccionarRutas)),
+                () => Lanzar(typeof(VistaItienerarios), "ciudadOrigen", "Quito (UIO, EC)", "ciudadDestino", "Bogota (BOG, CO)"),
+                () =>
+                {
+                    var device = new Device();
+                    var intent = new Intent(device, typeof(ActividadVistaDetalleItinerarios));
+                    intent.PutExtra("itinerario1", new ItinerarioIndividual { numeroVuelo = "401", origen = "UIO", destino = "GYE", horaSalida = "07:00", horaLlegada = "07:50", conexion = "1" });
+                    device.StartActivity(intent);
+                    return device;
+                },
+                () => Lanzar(typeof(ActividadTablaItinerarios)),
+            };
+            for (int i = 0; i < pantallas.Length; i++)
+            {
+                Device device = pantallas[i]();
+                Assert.Contains("menu: 0 Inicio | 1 Sitio Web | 2 Web Check-In | 3 Estado de Vuelos | 4 Servicio Al Cliente | 5 Bririvia Millas", device.Screen());
+                foreach (int item in new[] { 1, 2, 4, 5 }) device.Menu(item);
+                Assert.Equal(new[] { "https://www.aerolinea.example", "https://www.aerolinea.example", "http://servicioalcliente.aerolinea.example/seguimientocaso/",
+                    i == 1 ? "http://www.programamillas.example/eqmillasw/home.seam" : "http://www.millasaerolinea.example/eqmillasw/home.seam" }, device.Browser);
+                device.Menu(0);
+                Assert.IsType<MainActivity>(device.Top);
+                device = pantallas[i]();
+                device.Menu(3);
+                Assert.IsType<SeleccionOpcion>(device.Top);
+            }
+        }
     }
 }
