@@ -182,13 +182,13 @@ namespace Android.App
 
         public void Type(string id, string text)
         {
-            var vista = (TextView)Vista(id, 1);
+            TextView vista = Vista(id, 1) as TextView ?? throw new KeyNotFoundException(id + " no recibe texto");
             Accion(() => vista.Text = text);
         }
 
         public void Pick(string id, int position)
         {
-            var spinner = (Spinner)Vista(id, 1);
+            Spinner spinner = Vista(id, 1) as Spinner ?? throw new KeyNotFoundException(id + " no es una lista");
             if (position < 0 || position >= (spinner.Adapter?.Count ?? 0)) throw new KeyNotFoundException(id + " no tiene la posición " + position);
             Accion(() => spinner.Seleccionar(position));
         }

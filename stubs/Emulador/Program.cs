@@ -26,18 +26,21 @@ class Program
                 string[] partes = linea.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
                 if (partes.Length == 0) continue;
                 Console.WriteLine("> " + linea.Trim());
+                string id = partes.Length > 1 ? partes[1] : "", resto = partes.Length > 2 ? partes[2] : "";
+                bool numero = int.TryParse(partes[0] == "menu" ? id : partes[0] == "tap" && resto == "" ? "1" : resto, out int n);
                 try
                 {
-                    switch (partes[0])
+                    if (partes[0] == "tap" && id != "" && numero) device.Tap(id, n);
+                    else if (partes[0] == "type" && id != "") device.Type(id, resto);
+                    else if (partes[0] == "pick" && numero) device.Pick(id, n);
+                    else if (partes[0] == "menu" && numero) device.Menu(n);
+                    else
                     {
-                        case "tap": device.Tap(partes[1], partes.Length > 2 ? int.Parse(partes[2]) : 1); break;
-                        case "type": device.Type(partes[1], partes.Length > 2 ? partes[2] : ""); break;
-                        case "pick": device.Pick(partes[1], int.Parse(partes[2])); break;
-                        case "menu": device.Menu(int.Parse(partes[1])); break;
-                        default: Console.WriteLine("Órdenes: tap ID [N], type ID TEXT, pick ID POSITION, menu ITEMID, quit"); continue;
+                        Console.WriteLine("Órdenes: tap ID [N], tap OK, type ID TEXT, pick ID POSITION, menu ITEMID, quit");
+                        continue;
                     }
                 }
-                catch (Exception e) when (e is KeyNotFoundException || e is FormatException || e is IndexOutOfRangeException)
+                catch (KeyNotFoundException e)
                 {
                     Console.WriteLine(e.Message);
                     continue;
