@@ -115,18 +115,22 @@ namespace Bririvia.Tests
                 () => Lanzar(typeof(ActividadTablaEstadoVuelos), "tipoBusqueda", "NumeroVuelo", "numeroVuelo", "401", "fechaBusquda", Hoy),
             };
             foreach (Func<Device> pantalla in pantallas)
-            {
-                Device device = pantalla();
-                Assert.Contains("menu: 0 Inicio | 1 Sitio Web | 2 Web Check-In | 3 Consulta de Itienraios | 4 Servicio Al Cliente | 5 Bririvia Millas", device.Screen());
-                foreach (int item in new[] { 1, 2, 4, 5 }) device.Menu(item);
-                Assert.Equal(new[] { "https://www.airline.example", "https://www.airline.example",
-                    "http://servicioalcliente.airline.example/seguimientocaso/", "http://www.millas.example/millas/home.seam" }, device.Browser);
-                device.Menu(0);
-                Assert.IsType<MainActivity>(device.Top);
-                device = pantalla();
-                device.Menu(3);
-                Assert.IsType<ActividadSeleccionarRutas>(device.Top);
-            }
+                ComprobarMenu(pantalla, "3 Consulta de Itienraios", typeof(ActividadSeleccionarRutas), "https://www.airline.example", "https://www.airline.example",
+                    "http://servicioalcliente.airline.example/seguimientocaso/", "http://www.millas.example/millas/home.seam");
+        }
+
+        // Items 1, 2, 4 and 5 open the addresses, 0 the home screen and 3 the other section.
+        static void ComprobarMenu(Func<Device> pantalla, string opcion3, Type destino3, params string[] direcciones)
+        {
+            Device device = pantalla();
+            Assert.Contains("menu: 0 Inicio | 1 Sitio Web | 2 Web Check-In | " + opcion3 + " | 4 Servicio Al Cliente | 5 Bririvia Millas", device.Screen());
+            foreach (int item in new[] { 1, 2, 4, 5 }) device.Menu(item);
+            Assert.Equal(direcciones, device.Browser);
+            device.Menu(0);
+            Assert.IsType<MainActivity>(device.Top);
+            device = pantalla();
+            device.Menu(3);
+            Assert.IsType(destino3, device.Top);
         }
 
         [Fact]
@@ -202,18 +206,9 @@ namespace Bririvia.Tests
                 () => Lanzar(typeof(ActividadTablaItinerarios)),
             };
             for (int i = 0; i < pantallas.Length; i++)
-            {
-                Device device = pantallas[i]();
-                Assert.Contains("menu: 0 Inicio | 1 Sitio Web | 2 Web Check-In | 3 Estado de Vuelos | 4 Servicio Al Cliente | 5 Bririvia Millas", device.Screen());
-                foreach (int item in new[] { 1, 2, 4, 5 }) device.Menu(item);
-                Assert.Equal(new[] { "https://www.aerolinea.example", "https://www.aerolinea.example", "http://servicioalcliente.aerolinea.example/seguimientocaso/",
-                    i == 1 ? "http://www.programamillas.example/eqmillasw/home.seam" : "http://www.millasaerolinea.example/eqmillasw/home.seam" }, device.Browser);
-                device.Menu(0);
-                Assert.IsType<MainActivity>(device.Top);
-                device = pantallas[i]();
-                device.Menu(3);
-                Assert.IsType<SeleccionOpcion>(device.Top);
-            }
+                ComprobarMenu(pantallas[i], "3 Estado de Vuelos", typeof(SeleccionOpcion), "https://www.aerolinea.example", "https://www.aerolinea.example",
+                    "http://servicioalcliente.aerolinea.example/seguimientocaso/",
+                    i == 1 ? "http://www.programamillas.example/eqmillasw/home.seam" : "http://www.millasaerolinea.example/eqmillasw/home.seam");
         }
     }
 }
