@@ -13,9 +13,14 @@ class Program
     static int Main(string[] args)
     {
         var device = new Device();
-        Type actividad = typeof(Bririvia.Droid.MainActivity).Assembly.GetTypes().First(t => args.Length > 0
+        Type actividad = typeof(Bririvia.Droid.MainActivity).Assembly.GetTypes().FirstOrDefault(t => args.Length > 0
             ? t.Name == args[0] && typeof(Activity).IsAssignableFrom(t)
             : t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+        if (actividad == null)
+        {
+            Console.WriteLine("No hay actividad " + args[0]);
+            return 2;
+        }
         try
         {
             device.StartActivity(new Intent(device, actividad));
