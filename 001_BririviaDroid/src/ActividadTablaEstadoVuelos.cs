@@ -36,8 +36,7 @@ namespace Bririvia.Droid
             String fechaBusquda = Intent.GetStringExtra("fechaBusquda");
             DateTime fecha = new DateTime();
             String busquedaPorDiaEspesifico = fechaBusquda.Split(' ')[1];
-            string[] fechaCortada = busquedaPorDiaEspesifico.Split('-');
-            fecha = Convert.ToDateTime(DateTime.Now.ToString("yyyy") + "/" + DateTime.Now.ToString("MM") + "/" + fechaCortada[0], culture);
+            fecha = Convert.ToDateTime(busquedaPorDiaEspesifico);
             rvVistaReciclada = FindViewById<RecyclerView>(Resource.Id.recycler_view);
             mLayoutManager = new LinearLayoutManager(this);
             rvVistaReciclada.SetLayoutManager(mLayoutManager);
@@ -170,7 +169,7 @@ namespace Bririvia.Droid
 
                             if (vueloSQLT802 != "")
                             {
-                                DateTime horaRealSalida = new DateTime();
+                                DateTime horaRealSalida = fecha;
                                 int horaNueva = Convert.ToInt32(vueloSQLT802.Substring(0, 2));
                                 int minutosNuevos = Convert.ToInt32(vueloSQLT802.Substring(3, 2));
 

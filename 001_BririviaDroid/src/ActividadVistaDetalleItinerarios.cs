@@ -149,7 +149,7 @@ namespace Bririvia.Droid
 
                     if (i > 0)
                     {
-                        if (fechaAnteriorLlegada > fechaLlegada)
+                        if (fechaAnteriorLlegada > fechaSalida)
                         {
                             listaItinerarios[i].horaSalida = listaItinerarios[i].horaSalida + " +1 día";
                             fechaSalida = fechaSalida.AddDays(1);

@@ -36,18 +36,19 @@ namespace Bririvia.Tests
                     Vuelo(401, flightStatus.ACTUALISED, "GYE", hoy.AddHours(8), hoy.AddHours(8).AddMinutes(5), hoy.AddHours(8).AddMinutes(55)),
                     Vuelo(403, flightStatus.TAKEN_OFF_WITH_DELAY, "GYE", hoy.AddHours(12), hoy.AddHours(12).AddMinutes(20)),
                     Vuelo(405, flightStatus.CANCELED, null, hoy.AddHours(18)),
+                    Vuelo(409, flightStatus.ACTUALISED, "GYE", hoy.AddHours(20.5), hoy.AddHours(20.5)),
                     Vuelo(401, flightStatus.SCHEDULED, "GYE", hoy.AddDays(1).AddHours(8)),
                 }
             };
 
             List<ObjetoEstado> filas = new ActividadTablaEstadoVuelos().cargarTabla(respuesta, hoy);
 
-            Assert.Equal(new[] { "401", "403", "405" }, filas.ConvertAll(f => f.numeroVuelo));
-            Assert.Equal(new[] { "A tiempo", "Demorado", "Cancelado" }, filas.ConvertAll(f => f.estado));
-            // 401 has a KPSVuelos take-off at 13:12 GMT; 403 has none and keeps its own departure.
-            Assert.Equal(new[] { "08:12:00", "12:20:00", "" }, filas.ConvertAll(f => f.horaSalidaReal));
-            Assert.Equal(new[] { "08:55:00", "", "" }, filas.ConvertAll(f => f.horaLlegadaReal));
-            Assert.Equal(new[] { "08:00:00", "12:00:00", "18:00:00" }, filas.ConvertAll(f => f.horaSalidaEstimada));
+            Assert.Equal(new[] { "401", "403", "405", "409" }, filas.ConvertAll(f => f.numeroVuelo));
+            Assert.Equal(new[] { "A tiempo", "Demorado", "Cancelado", "A tiempo" }, filas.ConvertAll(f => f.estado));
+            // 401 and 409 have KPSVuelos take-offs at 13:12 and, after midnight, 01:35 GMT; 403 has none and keeps its own departure.
+            Assert.Equal(new[] { "08:12:00", "12:20:00", "", "20:35:00" }, filas.ConvertAll(f => f.horaSalidaReal));
+            Assert.Equal(new[] { "08:55:00", "", "", "" }, filas.ConvertAll(f => f.horaLlegadaReal));
+            Assert.Equal(new[] { "08:00:00", "12:00:00", "18:00:00", "20:30:00" }, filas.ConvertAll(f => f.horaSalidaEstimada));
             Assert.Equal("GYE", filas[2].destino);
         }
 
@@ -137,13 +138,14 @@ namespace Bririvia.Tests
             Assert.Equal("00:50", sencillo[0].duracion);
             Assert.Equal("07:00", sencillo[0].horaSalida);
 
-            List<ItinerarioIndividual> medianoche = detalle.calcularDuracion(new List<ItinerarioIndividual> { Tramo("22:30", "02:45") });
-            Assert.Equal("04:15 +1 día", medianoche[0].duracion);
-
             List<ItinerarioIndividual> diaSiguiente = detalle.calcularDuracion(new List<ItinerarioIndividual> { Tramo("20:00", "23:00"), Tramo("01:00", "03:00") });
             Assert.Equal("03:00", diaSiguiente[0].duracion);
             Assert.Equal("01:00 +1 día", diaSiguiente[1].horaSalida);
             Assert.Equal("02:00", diaSiguiente[1].duracion);
+
+            List<ItinerarioIndividual> mismaNoche = detalle.calcularDuracion(new List<ItinerarioIndividual> { Tramo("20:00", "21:00"), Tramo("22:30", "02:45") });
+            Assert.Equal("22:30", mismaNoche[1].horaSalida);
+            Assert.Equal("04:15 +1 día", mismaNoche[1].duracion);
         }
     }
 }

@@ -101,7 +101,8 @@ namespace Bririvia.Tests
             Assert.Contains("numeroVuelo: \"401\"  origen: \"UIO\"  destino: \"GYE\"  estado: \"A tiempo\"  horaSalidaEstimada: \"08:00:00\"  horaLlegadaEstimada: \"08:50:00\"  horaSalidaReal: \"08:12:00\"  horaLlegadaReal: \"08:55:00\"", pantalla);
             Assert.Contains("numeroVuelo: \"403\"", pantalla);
             Assert.Contains("numeroVuelo: \"405\"", pantalla);
-            Assert.Equal(3, pantalla.Split("numeroVuelo").Length - 1);
+            Assert.Contains("numeroVuelo: \"409\"", pantalla);
+            Assert.Equal(4, pantalla.Split("numeroVuelo").Length - 1);
         }
 
         [Fact]
@@ -178,7 +179,7 @@ namespace Bririvia.Tests
             device.Tap("layoutMargenPrincipal");
             Assert.IsType<ActividadVistaDetalleItinerarios>(device.Top);
             Assert.Contains("- numeroVuelo: \"411\"  horaSalida: \"20:00\"  horaLlegada: \"21:00\"  duracion: \"01:00\"  ruta: \"Quito (UIO) - Guayaquil (GYE)\"\n"
-                + "    - numeroVuelo: \"421\"  horaSalida: \"22:30 +1 día\"  horaLlegada: \"02:45\"  duracion: \"04:15 +1 día\"  ruta: \"Guayaquil (GYE) - Miami (MIA)\"", device.Screen().Replace("\r", ""));
+                + "    - numeroVuelo: \"421\"  horaSalida: \"22:30\"  horaLlegada: \"02:45\"  duracion: \"04:15 +1 día\"  ruta: \"Guayaquil (GYE) - Miami (MIA)\"", device.Screen().Replace("\r", ""));
 
             device = Lanzar(typeof(VistaItienerarios), "ciudadOrigen", "Quito (UIO, EC)", "ciudadDestino", "Miami (MIA, US)");
             device.Tap("btnDomingo");
