@@ -70,7 +70,13 @@ namespace Bririvia.Droid
                 cmbOrigen.Adapter = adapterOrigenes;
                 cmbOrigen.ItemSelected += new EventHandler<Android.Widget.AdapterView.ItemSelectedEventArgs>(spinner_ItemSelected);
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                string error = "conexion";
+                var estadoVuelos = new Intent(this, typeof(MainActivity));
+                estadoVuelos.PutExtra("error", error);
+                StartActivity(estadoVuelos);
+            }
 
         }
 

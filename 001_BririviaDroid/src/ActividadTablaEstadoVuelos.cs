@@ -46,8 +46,6 @@ namespace Bririvia.Droid
             new Thread(new ThreadStart(delegate
             {
                 Thread.Sleep(3000);
-                RunOnUiThread(() =>
-                {
                     if (tipoBusqueda == "ruta")
                     {
                         String origenCadena = Intent.GetStringExtra("origen");
@@ -56,7 +54,16 @@ namespace Bririvia.Droid
                         string[] destinoAeropuerto = destinoCadena.Split('(');
                         String origenPuro = origenesAeropuerto[1].Substring(0, 3);
                         String destinoPuro = destinoAeropuerto[1].Substring(0, 3);
+                        try{
                         respuesta = objetoBucador.buscarVuelosPorFechasRuta(fecha, (fecha.AddDays(2)), origenPuro, destinoPuro);
+                    }
+                        catch
+                        {
+                            string error = "conexion";
+                            var estadoVuelos = new Intent(this, typeof(MainActivity));
+                            estadoVuelos.PutExtra("error", error);
+                            StartActivity(estadoVuelos);
+                        }
                     }
                     else
                     {
@@ -76,6 +83,8 @@ namespace Bririvia.Droid
 
 
                     listaVuelos = cargarTabla(respuesta, fecha);
+                RunOnUiThread(() =>
+                {
                     if (listaVuelos.Count > 0)
                     {
 

@@ -49,8 +49,6 @@ namespace Bririvia.Droid
             new Thread(new ThreadStart(delegate {
                 Thread.Sleep(3000);
 
-                RunOnUiThread(() => {
-
                     listaItinerarios = new List<ItinerarioIndividual>();
                     int numerodeVuelos = Convert.ToInt32(objItinerario1.conexion);
 
@@ -111,6 +109,7 @@ namespace Bririvia.Droid
 
                     listaItinerarios = calcularDuracion(listaItinerarios);
 
+                RunOnUiThread(() => {
                     mAdapter = new RecyclerAdapterDetalle(listaItinerarios, rvVistaReciclada);
                     rvVistaReciclada.SetAdapter(mAdapter);
 
@@ -172,7 +171,7 @@ namespace Bririvia.Droid
                     // Calcula la diferencia entre las horas
                     resultado = (fechaLlegada - fechaSalida).ToString().Substring(0, 5);
                 }
-                catch { }
+                catch { resultado = ""; dias = ""; }
 
                 listaItinerarios[i].duracion = resultado + dias;
             }

@@ -64,13 +64,11 @@ namespace Bririvia.Droid
 			//***************************************  INICIO WS   *********************************************
 
 			Thread myThread = new Thread (delegate() {
-				// The worker thread only waits; everything after this runs on the UI thread,
-				// including the web service call, so the list fetch and day split block the UI
-				// until the dialog is dismissed.
+				// The worker thread waits and fetches the route's itineraries; the day split and
+				// the screen run on the UI thread once they arrive.
 				Thread.Sleep (10000);
-				RunOnUiThread(() => {
 					// A missing extra makes GetStringExtra return null, and IndexOf below then
-					// throws inside the UI callback, leaving the progress dialog open.
+					// throws on the worker thread and the app stops.
 					String ciudadOrigen = Intent.GetStringExtra("ciudadOrigen") ;
 					String ciudadDestino = Intent.GetStringExtra("ciudadDestino");
 					// City extras are expected to contain a three-letter code in parentheses, e.g.
@@ -82,13 +80,13 @@ namespace Bririvia.Droid
 					index = ciudadDestino.IndexOf('(');
 					string destino = ciudadDestino.Substring(index + 1, 3);
 
-					txtRuta.Text = "Ruta: " + ciudadOrigen + " - " + ciudadDestino;
-
 					CargarItinerarios cargarItinerarios = new CargarItinerarios();
 
 					// This list is never filled here; only the per-day lists receive itineraries.
 					listaItinerarios = new List<Bririvia.Objetos.Itinerarios.Itinerario>();
 					List<WSListaItinerarios.ObjetoItinerario> listaItinerariosWS = cargarItinerarios.cargarItinerarios(origen, destino);
+				RunOnUiThread(() => {
+					txtRuta.Text = "Ruta: " + ciudadOrigen + " - " + ciudadDestino;
 
 					// The seven day lists must exist before procesarItinerarios runs, since it
 					// adds to them directly; they are recreated on every load so days never

@@ -118,7 +118,8 @@ namespace Android.App
         /// <summary>The addresses opened in the browser, in order.</summary>
         public List<string> Browser { get; } = new List<string>();
 
-        internal void Abrir(Intent intent) => Accion(() =>
+        // From another thread, as Android does, the activity starts on the device's thread.
+        internal void Abrir(Intent intent) => EnHiloPropio(() => Accion(() =>
         {
             if (intent.componente == null)
             {
@@ -128,9 +129,9 @@ namespace Android.App
             var actividad = (Activity)Activator.CreateInstance(intent.componente);
             actividad.dispositivo = this;
             actividad.Intent = intent;
-            actividad.Crear();
             actividades.Add(actividad);
-        });
+            actividad.Crear();
+        }));
 
         internal void EnHiloPropio(Action accion)
         {

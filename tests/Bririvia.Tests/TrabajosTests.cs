@@ -20,6 +20,17 @@ namespace Bririvia.Tests
             return device;
         }
 
+        const string ErrorConexion = "dialog: Mensaje - Ocurrio un error, por favor revise su conexión a internet. [OK]";
+
+        // The server out of reach: its database is gone while the action runs.
+        static void SinConexion(string baseDatos, Action accion)
+        {
+            string archivo = System.IO.Path.Combine(AppContext.BaseDirectory, "datos", baseDatos + ".sql");
+            System.IO.File.Move(archivo, archivo + ".fuera");
+            try { accion(); }
+            finally { System.IO.File.Move(archivo + ".fuera", archivo); }
+        }
+
         static string Hoy => "Hoy " + DateTime.Now.ToString("dd-MMM-yyyy");
 
         [Fact]
@@ -30,7 +41,7 @@ namespace Bririvia.Tests
             Assert.DoesNotContain("dialog:", device.Screen());
 
             device = Lanzar(typeof(MainActivity), "error", "conexion");
-            Assert.Contains("dialog: Mensaje - Ocurrio un error, por favor revise su conexión a internet. [OK]", device.Screen());
+            Assert.Contains(ErrorConexion, device.Screen());
             device.Tap("OK");
             Assert.DoesNotContain("dialog:", device.Screen());
         }
@@ -103,6 +114,13 @@ namespace Bririvia.Tests
             Assert.Contains("numeroVuelo: \"405\"", pantalla);
             Assert.Contains("numeroVuelo: \"409\"", pantalla);
             Assert.Equal(4, pantalla.Split("numeroVuelo").Length - 1);
+
+            device = Lanzar(typeof(ActividadBuscarRutas));
+            SinConexion("vuelos", () => device.Tap("btnBuscarVuelo"));
+            Assert.Contains("== Bririvia (MainActivity) ==", device.Screen());
+            Assert.Contains(ErrorConexion, device.Screen());
+            SinConexion("DestinosBririvia", () => device = Lanzar(typeof(ActividadBuscarRutas)));
+            Assert.Contains(ErrorConexion, device.Screen());
         }
 
         [Fact]
