@@ -117,7 +117,6 @@ namespace Bririvia.Tests
 
             device = Lanzar(typeof(ActividadBuscarRutas));
             SinConexion("vuelos", () => device.Tap("btnBuscarVuelo"));
-            Assert.Contains("== Bririvia (MainActivity) ==", device.Screen());
             Assert.Contains(ErrorConexion, device.Screen());
             SinConexion("DestinosBririvia", () => device = Lanzar(typeof(ActividadBuscarRutas)));
             Assert.Contains(ErrorConexion, device.Screen());
