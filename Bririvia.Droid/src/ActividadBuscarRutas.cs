@@ -73,9 +73,9 @@ namespace Bririvia.Droid
             catch (Exception)
             {
                 string error = "conexion";
-                var estadoVuelos = new Intent(this, typeof(MainActivity));
-                estadoVuelos.PutExtra("error", error);
-                StartActivity(estadoVuelos);
+                var inicio = new Intent(this, typeof(MainActivity));
+                inicio.PutExtra("error", error);
+                StartActivity(inicio);
             }
 
         }
@@ -98,19 +98,19 @@ namespace Bririvia.Droid
         private void spinner_ItemSelected(object sender, Android.Widget.AdapterView.ItemSelectedEventArgs e)
         {
             Spinner spinner = (Spinner)sender;
-            string toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            var origenes = new String[listaOrigenes.Length - 1];
+            string seleccion = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
+            var destinos = new String[listaOrigenes.Length - 1];
             int pos = 0;
             for (int i = 0; i < listaOrigenes.Length; i++) {
-                if (listaOrigenes[i] != toast)
+                if (listaOrigenes[i] != seleccion)
                 {
-                    origenes[pos++] = listaOrigenes[i];
+                    destinos[pos++] = listaOrigenes[i];
 
                 }
             }
 
             Spinner cmbDestino = FindViewById<Spinner>(Resource.Id.cmbDestino);
-            var adapterDestino = new ArrayAdapter<String>(this, Android.Resource.Layout.SimpleSpinnerItem, origenes);
+            var adapterDestino = new ArrayAdapter<String>(this, Android.Resource.Layout.SimpleSpinnerItem, destinos);
             cmbDestino.Adapter = adapterDestino;
         }
 
@@ -121,8 +121,7 @@ namespace Bririvia.Droid
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             Constantes constantes = new Constantes();
-            List<String> menus = new List<String>();
-            menus = constantes.obtenerMenu();
+            List<String> menus = constantes.obtenerMenu();
             menus.Remove("Estado de Vuelos");
             menu.Add(0, 0, 0, menus[0]).SetIcon(Android.Resource.Drawable.IcMenuManage);
             menu.Add(0, 1, 1, menus[1]).SetIcon(Resource.Drawable.ic_cerrar);
@@ -141,8 +140,8 @@ namespace Bririvia.Droid
             {
                 case 0:
                     {
-                        var estadoVuelos = new Intent(this, typeof(MainActivity));
-                        StartActivity(estadoVuelos);
+                        var inicio = new Intent(this, typeof(MainActivity));
+                        StartActivity(inicio);
                         break;
                     }
                 case 1:

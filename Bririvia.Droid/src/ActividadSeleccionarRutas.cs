@@ -93,16 +93,16 @@ namespace Bririvia.Droid
             }
             catch
             {
-                var intento = "conexion";
+                var error = "conexion";
                 var intent = new Android.Content.Intent(this, typeof(MainActivity));
-                intent.PutExtra("error", intento);
+                intent.PutExtra("error", error);
                 this.StartActivity(intent);
             }
 
-            Button btnSendEmail = FindViewById<Button>(Resource.Id.btnConsInt);
+            Button btnConsultar = FindViewById<Button>(Resource.Id.btnConsInt);
 
 
-            btnSendEmail.Click += delegate {
+            btnConsultar.Click += delegate {
 
                 Spinner ddlOrigen1 = FindViewById<Spinner>(Resource.Id.ddlOrigen);
                 Spinner ddlDestino = FindViewById<Spinner>(Resource.Id.ddlDestino);
@@ -129,18 +129,18 @@ namespace Bririvia.Droid
             string sel = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
 
             // Obtener una lista con las ciudades destino disponibles
-            String[] custNames = new String[listaOrigenes.Length - 1];
+            String[] destinos = new String[listaOrigenes.Length - 1];
             int k = 0;
 
             for (int i = 0; i < listaOrigenes.Length; i++)
             {
-                if (listaOrigenes[i] != sel) { custNames[k++] = listaOrigenes[i]; }
+                if (listaOrigenes[i] != sel) { destinos[k++] = listaOrigenes[i]; }
             }
 
 
             // Cargando el Dropdown lista Origen - Destino
             Spinner ddlDestino = FindViewById<Spinner>(Resource.Id.ddlDestino);
-            ArrayAdapter<String> adapterDestino = new ArrayAdapter<String>(this, Android.Resource.Layout.SimpleSpinnerItem, custNames);
+            ArrayAdapter<String> adapterDestino = new ArrayAdapter<String>(this, Android.Resource.Layout.SimpleSpinnerItem, destinos);
             ddlDestino.Adapter = adapterDestino;
         }
 
@@ -148,18 +148,16 @@ namespace Bririvia.Droid
         // Creando el menú en el menú principal
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            Constantes metodo = new Constantes();
-            List<string> Menu = new List<string>();
+            Constantes constantes = new Constantes();
+            List<string> menus = constantes.obtenerMenu();
+            menus.Remove("Consulta de Itienraios");
 
-            Menu = metodo.obtenerMenu();
-            Menu.Remove("Consulta de Itienraios");
-
-            menu.Add(0, 0, 0, Menu[0]).SetIcon(Android.Resource.Drawable.IcMenuSend);
-            menu.Add(0, 1, 1, Menu[1]).SetIcon(Resource.Drawable.flighticon);
-            menu.Add(0, 2, 2, Menu[2]).SetIcon(Android.Resource.Drawable.IcMenuAgenda);
-            menu.Add(0, 3, 3, Menu[3]).SetIcon(Android.Resource.Drawable.IcMenuEdit);
-            menu.Add(0, 4, 4, Menu[4]).SetIcon(Android.Resource.Drawable.IcMenuCompose);
-            menu.Add(0, 5, 5, Menu[5]).SetIcon(Android.Resource.Drawable.IcMenuCamera);
+            menu.Add(0, 0, 0, menus[0]).SetIcon(Android.Resource.Drawable.IcMenuSend);
+            menu.Add(0, 1, 1, menus[1]).SetIcon(Resource.Drawable.flighticon);
+            menu.Add(0, 2, 2, menus[2]).SetIcon(Android.Resource.Drawable.IcMenuAgenda);
+            menu.Add(0, 3, 3, menus[3]).SetIcon(Android.Resource.Drawable.IcMenuEdit);
+            menu.Add(0, 4, 4, menus[4]).SetIcon(Android.Resource.Drawable.IcMenuCompose);
+            menu.Add(0, 5, 5, menus[5]).SetIcon(Android.Resource.Drawable.IcMenuCamera);
             return true;
         }
 

@@ -10,7 +10,6 @@ using Android.Net;
 using Bririvia.Droid;
 using Android.Support.V7.Widget;
 using System.Threading;
-using System.Globalization;
 
 
 namespace Bririvia.Droid
@@ -29,14 +28,12 @@ namespace Bririvia.Droid
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            IFormatProvider culture = new CultureInfo("ES-es", true);
             SetContentView(Resource.Layout.estados);
             LinearLayout layoutTabla = FindViewById<LinearLayout>(Resource.Id.llTablaVuelosResultado);
             String tipoBusqueda = Intent.GetStringExtra("tipoBusqueda");
             String fechaBusquda = Intent.GetStringExtra("fechaBusquda");
-            DateTime fecha = new DateTime();
             String busquedaPorDiaEspesifico = fechaBusquda.Split(' ')[1];
-            fecha = Convert.ToDateTime(busquedaPorDiaEspesifico);
+            DateTime fecha = Convert.ToDateTime(busquedaPorDiaEspesifico);
             rvVistaReciclada = FindViewById<RecyclerView>(Resource.Id.recycler_view);
             mLayoutManager = new LinearLayoutManager(this);
             rvVistaReciclada.SetLayoutManager(mLayoutManager);
@@ -60,9 +57,9 @@ namespace Bririvia.Droid
                         catch
                         {
                             string error = "conexion";
-                            var estadoVuelos = new Intent(this, typeof(MainActivity));
-                            estadoVuelos.PutExtra("error", error);
-                            StartActivity(estadoVuelos);
+                            var inicio = new Intent(this, typeof(MainActivity));
+                            inicio.PutExtra("error", error);
+                            StartActivity(inicio);
                         }
                     }
                     else
@@ -74,9 +71,9 @@ namespace Bririvia.Droid
                         catch
                         {
                             string error = "conexion";
-                            var estadoVuelos = new Intent(this, typeof(MainActivity));
-                            estadoVuelos.PutExtra("error", error);
-                            StartActivity(estadoVuelos);
+                            var inicio = new Intent(this, typeof(MainActivity));
+                            inicio.PutExtra("error", error);
+                            StartActivity(inicio);
                         }
 
                     }
@@ -162,25 +159,25 @@ namespace Bririvia.Droid
                             //preguntar si existe en la base de datos 
                             Bririvia.Droid.WSSQL.Service1 objetoWSSQL = new Bririvia.Droid.WSSQL.Service1();
                             objetoWSSQL.Url = "http://www7.airline.example/WSSQLServer/Service1.asmx";
-                            String vueloSQLT802 = "";
+                            String horaDespegue = "";
                             try
                             {
-                                vueloSQLT802 = objetoWSSQL.SelectSQLServerPorServidor("TakeOff", "KPSVuelos", "substring(CONVERT(varchar,Fecha,120),0,11)='" + fecha.ToString("yyyy-MM-dd") + "' and Vuelo='" + EscaparSql(vuelo.flightIdentification.flightNumber.ToString()) + "' and Origen='" + EscaparSql(vuelo.departureAirportCode) + "' and Destino='" + EscaparSql(vuelo.arrivalAirportCode) + "'", false, 1,"10.10.1.46","KEOPS","sa","<password>");
+                                horaDespegue = objetoWSSQL.SelectSQLServerPorServidor("TakeOff", "KPSVuelos", "substring(CONVERT(varchar,Fecha,120),0,11)='" + fecha.ToString("yyyy-MM-dd") + "' and Vuelo='" + EscaparSql(vuelo.flightIdentification.flightNumber.ToString()) + "' and Origen='" + EscaparSql(vuelo.departureAirportCode) + "' and Destino='" + EscaparSql(vuelo.arrivalAirportCode) + "'", false, 1,"10.10.1.46","KEOPS","sa","<password>");
 
                             }
                             catch
                             {
                                 string error = "conexion";
-                                var estadoVuelos = new Intent(this, typeof(MainActivity));
-                                estadoVuelos.PutExtra("error", error);
-                                StartActivity(estadoVuelos);
+                                var inicio = new Intent(this, typeof(MainActivity));
+                                inicio.PutExtra("error", error);
+                                StartActivity(inicio);
                             }
 
-                            if (vueloSQLT802 != "")
+                            if (horaDespegue != "")
                             {
                                 DateTime horaRealSalida = fecha;
-                                int horaNueva = Convert.ToInt32(vueloSQLT802.Substring(0, 2));
-                                int minutosNuevos = Convert.ToInt32(vueloSQLT802.Substring(3, 2));
+                                int horaNueva = Convert.ToInt32(horaDespegue.Substring(0, 2));
+                                int minutosNuevos = Convert.ToInt32(horaDespegue.Substring(3, 2));
 
                                 horaRealSalida = horaRealSalida.AddHours(horaNueva);
                                 horaRealSalida = horaRealSalida.AddMinutes(minutosNuevos);
@@ -209,8 +206,7 @@ namespace Bririvia.Droid
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             Constantes constantes = new Constantes();
-            List<String> menus = new List<String>();
-            menus=constantes.obtenerMenu();
+            List<String> menus = constantes.obtenerMenu();
             menus.Remove("Estado de Vuelos"); 
             menu.Add(0, 0, 0, menus[0]).SetIcon(Android.Resource.Drawable.IcMenuManage);
             menu.Add(0, 1, 1, menus[1]).SetIcon(Resource.Drawable.ic_cerrar);
@@ -229,8 +225,8 @@ namespace Bririvia.Droid
             {
                 case 0:
                     {
-                        var estadoVuelos = new Intent(this, typeof(MainActivity));
-                        StartActivity(estadoVuelos);
+                        var inicio = new Intent(this, typeof(MainActivity));
+                        StartActivity(inicio);
                         break;
                     }
                 case 1:

@@ -91,18 +91,18 @@ namespace Bririvia.Droid
                             break;
                     }
 
-                    WSSQL.Service1 tablasql = new WSSQL.Service1();
-                    tablasql.Url = "http://www7.aerolinea.example/WSSQLServer/Service1.asmx";
+                    WSSQL.Service1 objetoWSSQL = new WSSQL.Service1();
+                    objetoWSSQL.Url = "http://www7.aerolinea.example/WSSQLServer/Service1.asmx";
 
                     foreach (ItinerarioIndividual item in listaItinerarios)
                     {
                         // Obtencion Origen
-                        item.origen = tablasql.SelectSQLServer("CONCAT(RTRIM(NOMBRECIUDAD),' (',CODIGOAEROPUERTO,')')", "CIUDADES", "COD_CIUDADES IN "
+                        item.origen = objetoWSSQL.SelectSQLServer("CONCAT(RTRIM(NOMBRECIUDAD),' (',CODIGOAEROPUERTO,')')", "CIUDADES", "COD_CIUDADES IN "
                             + "(SELECT COD_CIUDADES FROM  CONSULITINERARIOS WHERE ORIGEN=1) "
                             + "AND CODIGOAEROPUERTO='" + (item.origen ?? "").Replace("'", "''") + "'", false, 1, "DestinosBririvia", "USUARIO_BD", "CONTRASENA_BD");
 
                         // Obtencion Destino
-                        item.destino = tablasql.SelectSQLServer("CONCAT(RTRIM(NOMBRECIUDAD),' (',CODIGOAEROPUERTO,')')", "CIUDADES", "COD_CIUDADES IN "
+                        item.destino = objetoWSSQL.SelectSQLServer("CONCAT(RTRIM(NOMBRECIUDAD),' (',CODIGOAEROPUERTO,')')", "CIUDADES", "COD_CIUDADES IN "
                             + "(SELECT COD_CIUDADES FROM  CONSULITINERARIOS WHERE ORIGEN=1) "
                             + "AND CODIGOAEROPUERTO='" + (item.destino ?? "").Replace("'", "''") + "'", false, 1, "DestinosBririvia", "USUARIO_BD", "CONTRASENA_BD");
                     }
@@ -205,18 +205,16 @@ namespace Bririvia.Droid
         // Creando el menú en el menú principal
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            Constantes metodo = new Constantes();
-            List<string> Menu = new List<string>();
+            Constantes constantes = new Constantes();
+            List<string> menus = constantes.obtenerMenu();
+            menus.Remove("Consulta de Itienraios");
 
-            Menu = metodo.obtenerMenu();
-            Menu.Remove("Consulta de Itienraios");
-
-            menu.Add(0, 0, 0, Menu[0]).SetIcon(Android.Resource.Drawable.IcMenuSend);
-            menu.Add(0, 1, 1, Menu[1]).SetIcon(Resource.Drawable.flighticon);
-            menu.Add(0, 2, 2, Menu[2]).SetIcon(Android.Resource.Drawable.IcMenuAgenda);
-            menu.Add(0, 3, 3, Menu[3]).SetIcon(Android.Resource.Drawable.IcMenuEdit);
-            menu.Add(0, 4, 4, Menu[4]).SetIcon(Android.Resource.Drawable.IcMenuCompose);
-            menu.Add(0, 5, 5, Menu[5]).SetIcon(Android.Resource.Drawable.IcMenuCamera);
+            menu.Add(0, 0, 0, menus[0]).SetIcon(Android.Resource.Drawable.IcMenuSend);
+            menu.Add(0, 1, 1, menus[1]).SetIcon(Resource.Drawable.flighticon);
+            menu.Add(0, 2, 2, menus[2]).SetIcon(Android.Resource.Drawable.IcMenuAgenda);
+            menu.Add(0, 3, 3, menus[3]).SetIcon(Android.Resource.Drawable.IcMenuEdit);
+            menu.Add(0, 4, 4, menus[4]).SetIcon(Android.Resource.Drawable.IcMenuCompose);
+            menu.Add(0, 5, 5, menus[5]).SetIcon(Android.Resource.Drawable.IcMenuCamera);
             return true;
         }
 

@@ -54,7 +54,7 @@ namespace Bririvia.Droid
             myHolder.txtNumeroVuelo.Text = listaItinerarios[position].listaNumeroVuelos[0].ToString();
             myHolder.txtConexion.Text = listaItinerarios[position].conexiones;
             myHolder.txtHoraSalida.Text = listaItinerarios[position].horaSalida[0].ToString();
-            myHolder.txtHoraLlegada.Text = listaItinerarios[position].horaLlegada[listaItinerarios[position].horaLlegada.Length - 1].Substring(0, 5).ToString();
+            myHolder.txtHoraLlegada.Text = listaItinerarios[position].horaLlegada[listaItinerarios[position].horaLlegada.Length - 1].Substring(0, 5);
 
             if (myHolder.manejadorClick != null)
             {
@@ -69,10 +69,8 @@ namespace Bririvia.Droid
 
                 try
                 {
-                    List<ItinerarioIndividual> listaItinerario = new List<ItinerarioIndividual>();
-
                     // La lista obtenida la convierto a una lista de itinerarios individuales
-                    listaItinerario = convertirLista(objetoItinerario);
+                    List<ItinerarioIndividual> listaItinerario = convertirLista(objetoItinerario);
                     listaItinerario[0].conexion = listaItinerario.Count + "";
 
                     // Envío del primer itinerario

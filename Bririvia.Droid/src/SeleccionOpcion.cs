@@ -37,8 +37,7 @@ namespace Bririvia.Droid
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             Constantes constantes = new Constantes();
-            List<String> menus = new List<String>();
-            menus=constantes.obtenerMenu();
+            List<String> menus = constantes.obtenerMenu();
             menus.Remove("Estado de Vuelos");
             menu.Add(0, 0, 0, menus[0]).SetIcon(Android.Resource.Drawable.IcMenuManage);
             menu.Add(0, 1, 1, menus[1]).SetIcon(Resource.Drawable.ic_cerrar);
@@ -57,8 +56,8 @@ namespace Bririvia.Droid
             {
                 case 0:
                     {
-                        var estadoVuelos = new Intent(this, typeof(MainActivity));
-                        StartActivity(estadoVuelos);
+                        var inicio = new Intent(this, typeof(MainActivity));
+                        StartActivity(inicio);
                         break;
                     }
                 case 1:

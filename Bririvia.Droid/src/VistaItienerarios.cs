@@ -689,8 +689,7 @@ namespace Bririvia.Droid
 			// exact text, so indices 0 to 5 match the switch in OnOptionsItemSelected only if that
 			// text matches and at least six entries remain; otherwise the indexing throws.
 			Constantes constantes = new Constantes ();
-			var opcionesMenu = new List<string> ();
-			opcionesMenu = constantes.obtenerMenu ();
+			var opcionesMenu = constantes.obtenerMenu ();
 			opcionesMenu.Remove ("Consulta de Itienraios");
 
 			// Item ids equal list positions, and OnOptionsItemSelected maps each id to a fixed
@@ -713,8 +712,8 @@ namespace Bririvia.Droid
 			switch (item.ItemId) 
 			{
 			case 0:
-				var activity2 = new Intent(this, typeof(MainActivity));
-				StartActivity(activity2);
+				var inicio = new Intent(this, typeof(MainActivity));
+				StartActivity(inicio);
 				break;
 			// Ids 1 and 2 open the same site address.
 			case 1:
@@ -723,23 +722,23 @@ namespace Bririvia.Droid
 				StartActivity(intent);
 				break;
 			case 2:
-				var uria =  Android.Net.Uri.Parse("https://www.aerolinea.example");
-				var intenta = new Intent(Intent.ActionView, uria);
-				StartActivity(intenta);
+				var uri2 =  Android.Net.Uri.Parse("https://www.aerolinea.example");
+				var intent2 = new Intent(Intent.ActionView, uri2);
+				StartActivity(intent2);
 				break;
 			case 3:
-				var activity = new Intent(this, typeof(SeleccionOpcion));
-				StartActivity(activity);	
+				var seleccionOpcion = new Intent(this, typeof(SeleccionOpcion));
+				StartActivity(seleccionOpcion);	
 				break;
 			case 4:
-				var uriz =  Android.Net.Uri.Parse("http://servicioalcliente.aerolinea.example/seguimientocaso/");
-				var intentz = new Intent(Intent.ActionView, uriz);
-				StartActivity(intentz);
+				var uri4 =  Android.Net.Uri.Parse("http://servicioalcliente.aerolinea.example/seguimientocaso/");
+				var intent4 = new Intent(Intent.ActionView, uri4);
+				StartActivity(intent4);
 				break;
 			case 5:
-				var uriza =  Android.Net.Uri.Parse("http://www.programamillas.example/eqmillasw/home.seam");
-				var intentza = new Intent(Intent.ActionView, uriza);
-				StartActivity(intentza);
+				var uri5 =  Android.Net.Uri.Parse("http://www.programamillas.example/eqmillasw/home.seam");
+				var intent5 = new Intent(Intent.ActionView, uri5);
+				StartActivity(intent5);
 				break;
 			}
 			return true;
